@@ -132,12 +132,11 @@ public class JobTests
         Open("Endless");
         GameObject.Find("Grinder").transform.position = GameObject.Find("Spawner").transform.position;
         SpawnerScript spawner = Find<SpawnerScript>("Spawner");
-        SpawnerScript big = Find<SpawnerScript>("BigSpawner");
         for (int minute = 1; minute <= 5; minute++)
         {
             Program.Do("wait 60");
             Assert.Equal(3 / Math.Pow(2, minute), spawner.spawnDelayMin, 5);
-            Assert.Equal(15 / Math.Pow(2, minute), big.spawnDelayMax, 5);
+            Assert.Equal(6 / Math.Pow(2, minute), spawner.spawnDelayMax, 5);
         }
         Assert.NotNull(GameObject.Find("BigSpawner"));
     }
@@ -157,6 +156,28 @@ public class JobTests
             Program.Do("wait 1.1");
             Assert.Equal(300 * stage, Find<ZombieBehaviour>("BossZombie(Clone)").health);
         }
+    }
+
+    [Fact]
+    public void ZombiesHitTheSandbagsOnceASecondAndDieWhenShot()
+    {
+        Open("Stage1");
+        Program.Do("wait 2.9");
+        GameObject zombie = GameObject.Find("Zombie(Clone)");
+        Assert.Equal("ZombieRun", zombie.GetComponent<Animator>().state);
+        Program.Do("wait 8");
+        BarricadeScript sandbags = Find<BarricadeScript>("Sandbags");
+        Assert.Equal(95, sandbags.barricadeHealth);
+        Program.Do("wait 1");
+        Assert.Equal(90, sandbags.barricadeHealth);
+        Assert.Equal(-8.45f, GameObject.Find("HealthBar").transform.position.x, 3);
+        Assert.True(zombie.transform.position.x < -6);
+        Play("aim 0 0\n" + TwoShots);
+        Assert.Equal("ZombieDeath", zombie.GetComponent<Animator>().state);
+        Assert.False(zombie.GetComponent<CapsuleCollider2D>().enabled);
+        Assert.Equal(10, Find<ScoreScript>("PointsValue").points);
+        Program.Do("wait 5");
+        Assert.False(zombie);
     }
 
     // Under insta-kill the boss loses 60 a hit, so it dies at 0.
