@@ -117,13 +117,15 @@ public class JobTests
     public void ABulletDoesItsDamageTimesTheBuffAndIsGone()
     {
         Open("Stage1");
-        Play("wait 2.9\naim 0 0\npress\nwait 0.5\nrelease");
+        Play("wait 11.9\naim 0 0\npress\nwait 0.1\nrelease");
         ZombieBehaviour zombie = Find<ZombieBehaviour>("Zombie(Clone)");
         Assert.Equal(10, zombie.health);
         Assert.Null(GameObject.Find("Bullet(Clone)"));
-        Find<ScoreScript>("PointsValue").Score(300);
-        Play("click DamageUpgradeButton1\npress\nwait 0.5");
+        Find<ScoreScript>("PointsValue").Score(500);
+        Play("click DamageUpgradeButton1\nwait 0.1\npress\nwait 0.1");
         Assert.Equal(-5, zombie.health);
+        Play("release\nclick InstaKillButton\nwait 5.5\npress\nwait 0.5");
+        Assert.Equal(20 - 99990, Find<ZombieBehaviour>("Zombie(Clone)").health);
     }
 
     [Fact]
@@ -148,9 +150,11 @@ public class JobTests
         for (int stage = 1; stage <= 3; stage++)
         {
             HoldTheLane("Stage" + stage);
+            SpawnerScript spawner = Find<SpawnerScript>("Spawner");
             Program.Do("wait 179.7");
             Assert.NotNull(GameObject.Find("FastSpawner"));
             Play("wait 0.2\nrelease");
+            Assert.Equal(999, spawner.spawnDelayMin);
             Assert.Null(GameObject.Find("Spawner") ?? GameObject.Find("FastSpawner") ?? GameObject.Find("BigSpawner"));
             Assert.Null(GameObject.Find("BossZombie(Clone)"));
             Program.Do("wait 1.1");
