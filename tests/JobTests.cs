@@ -259,9 +259,12 @@ public class JobTests
         score.Score(400);
         Play("click DamageUpgradeButton1\nclick DamageUpgradeButton2\nclick WeaponUpgradeButton");
         Assert.True(score.points == 299 && upgrader.damageBuff == 1.5f && !upgrader.weaponUpgrade);
-        score.Score(900);
+        score.Score(400);
+        Program.Do("click DamageUpgradeButton2");
+        Assert.Equal(699, score.points);
+        score.Score(1500);
         Play("click DamageUpgradeButton2\nclick DamageUpgradeButton3");
-        Assert.True(score.points == 299 && upgrader.damageBuff == 2);
+        Assert.True(score.points == 1299 && upgrader.damageBuff == 2);
     }
 
     [Fact]

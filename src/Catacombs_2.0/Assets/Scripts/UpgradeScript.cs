@@ -68,7 +68,7 @@ public class UpgradeScript : MonoBehaviour
     {
         Text textBox = GameObject.Find("PointsValue").GetComponent<Text>();
         ScoreScript scoreValue = GameObject.Find("PointsValue").GetComponent<ScoreScript>();
-        if (scoreValue.points >= 600 && damageUpgrade2 == false)
+        if (scoreValue.points >= 900 && damageUpgrade2 == false)
         {
             scoreValue.points -= 900;
             textBox.text = scoreValue.points.ToString();
@@ -82,7 +82,7 @@ public class UpgradeScript : MonoBehaviour
     {
         Text textBox = GameObject.Find("PointsValue").GetComponent<Text>();
         ScoreScript scoreValue = GameObject.Find("PointsValue").GetComponent<ScoreScript>();
-        if (scoreValue.points >= 1200 && damageUpgrade3 == false)
+        if (scoreValue.points >= 1800 && damageUpgrade3 == false)
         {
             scoreValue.points -= 1800;
             textBox.text = scoreValue.points.ToString();
