@@ -7,7 +7,7 @@ using UnityEngine.UI;
 using Xunit;
 
 // Each test opens a scene of the example's build list and plays it with the example's commands.
-public class JobTests
+public class GameTests
 {
     const string TwoShots = "press\nwait 0.25\nrelease\nwait 0.05\npress\nwait 0.5\nrelease";
 
