@@ -16,7 +16,6 @@ public class UpgradeScript : MonoBehaviour
 
     public void Start()
     {
-        Vector3 startPos = GameObject.Find("HealthBar").transform.position;
         GameObject.Find("DamageUpgradeButton2").GetComponent<Button>().interactable = false;
         GameObject.Find("DamageUpgradeButton3").GetComponent<Button>().interactable = false;
     }
