@@ -37,13 +37,13 @@ public class UpgradeScript : MonoBehaviour
     {
         Text textBox = GameObject.Find("PointsValue").GetComponent<Text>();
         BarricadeScript barricadeStat = GameObject.Find("Sandbags").GetComponent<BarricadeScript>();
-        ScoreScript scoreValue = GameObject.Find("PointsValue").GetComponent<ScoreScript>();
-        if (scoreValue.points >= 100 && barricadeStat.barricadeHealth != 100)
+        ScoreScript scoreScript = GameObject.Find("PointsValue").GetComponent<ScoreScript>();
+        if (scoreScript.points >= 100 && barricadeStat.barricadeHealth != 100)
         {
             GameObject.Find("HealthBar").transform.position = new Vector3(-7.45f, -1.85f, 0);
             barricadeStat.barricadeHealth = 100;
-            scoreValue.points -= 100;
-            textBox.text = scoreValue.points.ToString();
+            scoreScript.points -= 100;
+            textBox.text = scoreScript.points.ToString();
         }
        
     }
@@ -52,11 +52,11 @@ public class UpgradeScript : MonoBehaviour
     public void DamageUpgrade()
     {
         Text textBox = GameObject.Find("PointsValue").GetComponent<Text>();
-        ScoreScript scoreValue = GameObject.Find("PointsValue").GetComponent<ScoreScript>();
-        if (scoreValue.points >= 300 && damageUpgrade1 == false)
+        ScoreScript scoreScript = GameObject.Find("PointsValue").GetComponent<ScoreScript>();
+        if (scoreScript.points >= 300 && damageUpgrade1 == false)
         {
-            scoreValue.points -= 300;
-            textBox.text = scoreValue.points.ToString();
+            scoreScript.points -= 300;
+            textBox.text = scoreScript.points.ToString();
             damageBuff += 0.5f;
             damageUpgrade1 = true;
             GameObject.Find("DamageUpgradeButton1").GetComponent<Button>().interactable = false;
@@ -66,11 +66,11 @@ public class UpgradeScript : MonoBehaviour
     public void DamageUpgrade2()
     {
         Text textBox = GameObject.Find("PointsValue").GetComponent<Text>();
-        ScoreScript scoreValue = GameObject.Find("PointsValue").GetComponent<ScoreScript>();
-        if (scoreValue.points >= 900 && damageUpgrade2 == false)
+        ScoreScript scoreScript = GameObject.Find("PointsValue").GetComponent<ScoreScript>();
+        if (scoreScript.points >= 900 && damageUpgrade2 == false)
         {
-            scoreValue.points -= 900;
-            textBox.text = scoreValue.points.ToString();
+            scoreScript.points -= 900;
+            textBox.text = scoreScript.points.ToString();
             damageBuff += 0.5f;
             damageUpgrade2 = true;
             GameObject.Find("DamageUpgradeButton2").GetComponent<Button>().interactable = false;
@@ -80,11 +80,11 @@ public class UpgradeScript : MonoBehaviour
     public void DamageUpgrade3()
     {
         Text textBox = GameObject.Find("PointsValue").GetComponent<Text>();
-        ScoreScript scoreValue = GameObject.Find("PointsValue").GetComponent<ScoreScript>();
-        if (scoreValue.points >= 1800 && damageUpgrade3 == false)
+        ScoreScript scoreScript = GameObject.Find("PointsValue").GetComponent<ScoreScript>();
+        if (scoreScript.points >= 1800 && damageUpgrade3 == false)
         {
-            scoreValue.points -= 1800;
-            textBox.text = scoreValue.points.ToString();
+            scoreScript.points -= 1800;
+            textBox.text = scoreScript.points.ToString();
             damageBuff += 1;
             damageUpgrade3 = true;
             GameObject.Find("DamageUpgradeButton3").GetComponent<Button>().interactable = false;
@@ -94,11 +94,11 @@ public class UpgradeScript : MonoBehaviour
     public void WeaponUpgrade()
     {
         Text textBox = GameObject.Find("PointsValue").GetComponent<Text>();
-        ScoreScript scoreValue = GameObject.Find("PointsValue").GetComponent<ScoreScript>();
-        if (scoreValue.points >= 300 && weaponUpgrade == false)
+        ScoreScript scoreScript = GameObject.Find("PointsValue").GetComponent<ScoreScript>();
+        if (scoreScript.points >= 300 && weaponUpgrade == false)
         {
-            scoreValue.points -= 300;
-            textBox.text = scoreValue.points.ToString();
+            scoreScript.points -= 300;
+            textBox.text = scoreScript.points.ToString();
             weaponUpgrade = true;
             GameObject.Find("WeaponUpgradeButton").GetComponent<Button>().interactable = false;
         }
@@ -107,11 +107,11 @@ public class UpgradeScript : MonoBehaviour
     public void InstaKill()
     {
         Text textBox = GameObject.Find("PointsValue").GetComponent<Text>();
-        ScoreScript scoreValue = GameObject.Find("PointsValue").GetComponent<ScoreScript>();
-        if (scoreValue.points >= 200 && instaKill == false)
+        ScoreScript scoreScript = GameObject.Find("PointsValue").GetComponent<ScoreScript>();
+        if (scoreScript.points >= 200 && instaKill == false)
         {
-            scoreValue.points -= 200;
-            textBox.text = scoreValue.points.ToString();
+            scoreScript.points -= 200;
+            textBox.text = scoreScript.points.ToString();
             instaKill = true;
             Invoke("InstaKillShutoff", instaKillDuration);
             GameObject.Find("InstaKillButton").GetComponent<Button>().interactable = false;
@@ -126,11 +126,11 @@ public class UpgradeScript : MonoBehaviour
     public void SlowDown()
     {
         Text textBox = GameObject.Find("PointsValue").GetComponent<Text>();
-        ScoreScript scoreValue = GameObject.Find("PointsValue").GetComponent<ScoreScript>();
-        if (scoreValue.points >= 200 && slowDown == false)
+        ScoreScript scoreScript = GameObject.Find("PointsValue").GetComponent<ScoreScript>();
+        if (scoreScript.points >= 200 && slowDown == false)
         {
-            scoreValue.points -= 200;
-            textBox.text = scoreValue.points.ToString();
+            scoreScript.points -= 200;
+            textBox.text = scoreScript.points.ToString();
             slowDown = true;
             Invoke("SlowDownShutoff", slowDownDuration);
             GameObject.Find("SlowDownButton").GetComponent<Button>().interactable = false;
