@@ -127,7 +127,7 @@ public class ZombieBehaviour : MonoBehaviour
         if (dead == false)
         {
             GameObject.Find("Sandbags").GetComponent<BarricadeScript>().barricadeHealth -= damage;
-            GameObject.Find("HealthBar").transform.position -= Vector3.right * damage / 10 * 1;
+            GameObject.Find("HealthBar").transform.position -= Vector3.right * damage / 10;
         }
     }
     
